@@ -95,6 +95,12 @@ namespace setting
             g.Dispose();
         }
 
+        // 每秒重画时间
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            this.Invalidate();
+        }
+
         private void Form3_DoubleClick(object sender, EventArgs e)
         {
             this.Close();
@@ -111,8 +117,16 @@ namespace setting
 
         private void InitializeComponent()
         {   
+            this.components = new System.ComponentModel.Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(Form3));
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             SuspendLayout();
+            // 
+            // timer1
+            // 
+            this.timer1.Enabled = true;
+            this.timer1.Interval = 1000;
+            this.timer1.Tick += new EventHandler(this.timer1_Tick);
             // 
             // Form3
             // 
@@ -132,5 +146,6 @@ namespace setting
 
         // Required designer variable.
         private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.Timer timer1;
     }
 }
