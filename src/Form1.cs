@@ -108,9 +108,6 @@ namespace setting
             this.button5.Name = "button5";
             this.button5.Text = "显示";
             this.button5.Click += new EventHandler(this.button5_Click);
-            // 
-            // Form1
-            // 
             this.ClientSize = new Size(195, 180);
             this.Controls.AddRange(new Control[] { this.button1, this.button2, this.button3, this.checkBox1, this.button4, this.button5 });
             this.Name = "Form1";

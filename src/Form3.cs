@@ -90,7 +90,7 @@ namespace setting
             //绘图
             g.Clear(this.backgroundColor);
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-            g.DrawString(time.ToString(), this.font, new SolidBrush(this.fontColor), new PointF(x, y));
+            using (SolidBrush brush = new SolidBrush(this.fontColor)) g.DrawString(time.ToString(), this.font, brush, new PointF(x, y));
 
             g.Dispose();
         }
@@ -121,9 +121,6 @@ namespace setting
             ComponentResourceManager resources = new ComponentResourceManager(typeof(Form3));
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             SuspendLayout();
-            // 
-            // timer1
-            // 
             this.timer1.Enabled = true;
             this.timer1.Interval = 1000;
             this.timer1.Tick += new EventHandler(this.timer1_Tick);

@@ -1,4 +1,4 @@
-// Stand-in for the SunnyUI library: the namespace that the usings name; nothing in it is called.
+// Stand-in for the SunnyUI library: only the namespace that the usings name.
 namespace SunnyUI
 {
 }

@@ -1,14 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using setting;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class ClockTests : IDisposable
 {
@@ -24,7 +24,6 @@ public class ClockTests : IDisposable
         for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms; System.Threading.Thread.Sleep(10)) Application.DoEvents();
     }
 
-    // 窗体在屏幕上有该颜色的行数
     static int Rows(Form form, Color color)
     {
         Bitmap shot = new Bitmap(form.Width, form.Height);
@@ -32,7 +31,6 @@ public class ClockTests : IDisposable
         return Enumerable.Range(0, shot.Height).Count(y => Enumerable.Range(0, shot.Width).Any(x => shot.GetPixel(x, y).ToArgb() == color.ToArgb()));
     }
 
-    // 在对话框里选 choice，再按 answer
     static void Choose(Form1 form1, string button, object choice, DialogResult answer)
     {
         string name = choice is Color ? "Color" : "Font";
@@ -56,7 +54,7 @@ public class ClockTests : IDisposable
     {
         File.Delete(filePath);
         new Form1().Dispose();
-        File.WriteAllText(filePath, "不是设置");
+        using (FileStream file = File.Create(filePath)) new BinaryFormatter().Serialize(file, new Dictionary<string, object> { ["font"] = new Version() });
         Form1 first = new Form1();
         Form3 clock = Show(first);
         Assert.True(Rows(clock, Color.White) > 0);
@@ -80,9 +78,7 @@ public class ClockTests : IDisposable
     [Fact]
     public void ClockPaintsEachSecondAndClosesOnDoubleClick()
     {
-        Form3 clock = new Form3(null, Color.Black, Color.White, false);
-        clock.Show();
-        Pump(1000);
+        Form3 clock = Show(new Form1());
         int paints = 0;
         clock.Paint += (s, e) => paints++;
         Pump(2500);
