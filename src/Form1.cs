@@ -23,7 +23,7 @@ namespace setting
             // 读取保存的设置
             if (File.Exists(filePath))
             {
-                Dictionary<string, object> setDict = saveAndRead.ReaadSetting(filePath);
+                Dictionary<string, object> setDict = saveAndRead.ReadSetting(filePath);
                 if (setDict != null)
                 {
                     this.font = (Font)setDict["font"];

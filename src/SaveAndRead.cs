@@ -53,7 +53,7 @@ namespace setting
             SerializeToFile(setDict, filePath);
         }
 
-        public Dictionary<string, object> ReaadSetting(string filePath)
+        public Dictionary<string, object> ReadSetting(string filePath)
         {
             return DeserializeFromFile(filePath);
         }
