@@ -82,8 +82,8 @@ namespace setting
             
 
 
-            x = Convert.ToInt32((width - textSize.Width) / 2);
-            y = Convert.ToInt32((height + bottom - textSize.Height) / 2);
+            x = (width - textSize.Width) / 2;
+            y = (height + bottom - textSize.Height) / 2;
             Console.WriteLine(y.ToString());
 
 
