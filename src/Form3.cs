@@ -61,13 +61,13 @@ namespace setting
             int bottom = 0;
             if (isTaskbar == false)
             {
-                IntPtr finddesktop = FindWindow("Shell_TrayWnd", 0);
+                IntPtr taskbar = FindWindow("Shell_TrayWnd", 0);
 
                 CCWin.Win32.Struct.RECT p;
                 p = new CCWin.Win32.Struct.RECT();
                 try
                 {
-                    GetWindowRect(finddesktop, ref p);
+                    GetWindowRect(taskbar, ref p);
                     bottom = p.Bottom - p.Top;
 
                 }
